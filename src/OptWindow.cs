@@ -2,6 +2,7 @@ namespace Prscr {
 	using System;
 	using System.Collections.Generic;
 	using System.Drawing;
+	using System.IO;
 	using System.Windows.Forms;
 	using System.Media;
 	
@@ -413,6 +414,54 @@ namespace Prscr {
 			if (this.folderBrowserDialog1.ShowDialog() == DialogResult.OK) {
 				this.textBox_AutoSaveDirectory.Text = this.folderBrowserDialog1.SelectedPath;
 			}
+		}
+		
+		private void OptWindow_Load(object sender, EventArgs e) {
+			Settings settings = Settings.Load();
+			this.checkBox_topmost.Checked = settings.TopMost;
+			this.checkBox_StartupMinimized.Checked = settings.StartupMinimized;
+			this.checkBox_AutoSaveEnabled.Checked = settings.AutoSaveEnabled;
+			this.textBox_AutoSaveDirectory.Text = settings.AutoSaveDirectory;
+			this.textBox_AutoSaveFileName.Text = settings.AutoSaveFileName;
+			this.AutoSaveExtention.SelectedItem = settings.AutoSaveExtention;
+			this.comboBox_AutoSaveMode.SelectedIndex = settings.AutoSaveMode;
+			this.numeric_AutoSave.Value = settings.AutoSaveCount;
+			this.comboBox_CollisionAvoidance.SelectedIndex = settings.CollisionAvoidance;
+			this.checkBox_AutoSaveClear.Checked = settings.AutoSaveClear;
+			// A loaded value equal to the control's default fires no change event.
+			this.checkBox1_CheckedChanged(this, EventArgs.Empty);
+			this.comboBox_AutoSaveMode_SelectedIndexChanged(this, EventArgs.Empty);
+		}
+		
+		private void button1_Click(object sender, EventArgs e) {
+			if (this.checkBox_AutoSaveEnabled.Checked) {
+				if (!Directory.Exists(this.textBox_AutoSaveDirectory.Text)) {
+					this.ShowWarning(this.textBox_AutoSaveDirectory, "保存先ディレクトリが存在しません");
+					return;
+				}
+				if (this.textBox_AutoSaveFileName.Text.Length == 0) {
+					this.ShowWarning(this.textBox_AutoSaveFileName, "ファイル名を入力してください");
+					return;
+				}
+			}
+			Settings settings = new Settings();
+			settings.TopMost = this.checkBox_topmost.Checked;
+			settings.StartupMinimized = this.checkBox_StartupMinimized.Checked;
+			settings.AutoSaveEnabled = this.checkBox_AutoSaveEnabled.Checked;
+			settings.AutoSaveDirectory = this.textBox_AutoSaveDirectory.Text;
+			settings.AutoSaveFileName = this.textBox_AutoSaveFileName.Text;
+			settings.AutoSaveExtention = this.AutoSaveExtention.Text;
+			settings.AutoSaveMode = this.comboBox_AutoSaveMode.SelectedIndex;
+			settings.AutoSaveCount = this.numeric_AutoSave.Value;
+			settings.CollisionAvoidance = this.comboBox_CollisionAvoidance.SelectedIndex;
+			settings.AutoSaveClear = this.checkBox_AutoSaveClear.Checked;
+			settings.Save();
+			this.DialogResult = DialogResult.OK;
+		}
+		
+		private void ShowWarning(TextBox textBox, string message) {
+			this.toolTip1.Show(message, textBox, 0, textBox.Height, 3000);
+			SystemSounds.Exclamation.Play();
 		}
 		
 		/// <summary>
