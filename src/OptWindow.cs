@@ -348,7 +348,7 @@ namespace Prscr {
 			this.checkBox_AutoSaveEnabled.TabIndex = 0;
 			this.checkBox_AutoSaveEnabled.Text = "自動保存を有効にする";
 			this.checkBox_AutoSaveEnabled.UseVisualStyleBackColor = true;
-			this.checkBox_AutoSaveEnabled.CheckedChanged += new EventHandler(this.checkBox1_CheckedChanged);
+			this.checkBox_AutoSaveEnabled.CheckedChanged += new EventHandler(this.checkBox_AutoSaveEnabled_CheckedChanged);
 			// 
 			// folderBrowserDialog1
 			// 
@@ -393,7 +393,7 @@ namespace Prscr {
 			this.ResumeLayout(false);
 		}
 		
-		private void checkBox1_CheckedChanged(object sender, EventArgs e) {
+		private void checkBox_AutoSaveEnabled_CheckedChanged(object sender, EventArgs e) {
 			// Enabling or disabling the whole auto-save panel cascades to every option inside it,
 			// so they follow the master checkbox.
 			this.panel_AutoSave.Enabled = checkBox_AutoSaveEnabled.Checked;
@@ -429,7 +429,7 @@ namespace Prscr {
 			this.comboBox_CollisionAvoidance.SelectedIndex = settings.CollisionAvoidance;
 			this.checkBox_AutoSaveClear.Checked = settings.AutoSaveClear;
 			// A loaded value equal to the control's default fires no change event.
-			this.checkBox1_CheckedChanged(this, EventArgs.Empty);
+			this.checkBox_AutoSaveEnabled_CheckedChanged(this, EventArgs.Empty);
 			this.comboBox_AutoSaveMode_SelectedIndexChanged(this, EventArgs.Empty);
 		}
 		
